@@ -21,7 +21,7 @@ public class GameOverPanelEvents : MonoBehaviour {
 		_panel = gameObject.GetComponent<dfPanel>();
 		totalDeers.Text = GameStatus.TotalDeers.ToString();
 		killed.Text = GameStatus.Killed.ToString();
-		totalTimeAllowed.Text = ((int)(GameStatus.TimeAllowed/60)).ToString() + " Minute(s)";
+		totalTimeAllowed.Text = ((int)GameStatus.TimeAllowed).ToString() + " Minute(s)";
 		// Truncated to whole minutes: 150 gives 2.
 		timeUsed.Text = ((int)(GameStatus.TimeUsed/60)).ToString() + " Minute(s)";
 	}

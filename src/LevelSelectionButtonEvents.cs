@@ -46,6 +46,13 @@ public class LevelSelectionButtonEvents : MonoBehaviour {
 			ButtonList.Add(Button10);
 		}
 		
+		// Levels unlocked in an earlier run, saved by the game over panel's Next button.
+		int savedLevelIndex = PlayerPrefs.GetInt("UnlockedLevelIndex", 0);
+		if (savedLevelIndex > GameStatus.UnlockedLevelIndex)
+		{
+			GameStatus.UnlockedLevelIndex = savedLevelIndex;
+		}
+		
 		// Arms one unlock pass in Update for each Start.
 		GameStatus.LevelsToUnlock = true;
 	}

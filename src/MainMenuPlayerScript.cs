@@ -15,6 +15,10 @@ public class MainMenuPlayerScript : MonoBehaviour {
 	
 	private void Start() {		
 		GameStatus.Resume();
+		// Counts of the last round are cleared before a level is chosen.
+		GameStatus.ResetBullet();
+		GameStatus.ResetTime();
+		GameStatus.ResetDeers();
 		// Next and Replay on the game-over screen set LevelSelection before loading this scene, so
 		// the player lands there.
 		if(GameStatus.CurrentScreen == GameScreen.LevelSelection) {
@@ -26,7 +30,25 @@ public class MainMenuPlayerScript : MonoBehaviour {
 			MainMenuPanel.IsVisible = true;
 			GameStatus.CurrentScreen = GameScreen.MainMenu;			
 		}		
-		deer.GetComponent<DeerScript>().IsMainMenu = true;
+		deer.GetComponent<MainMenuDeerScript>().IsMainMenu = true;
+	}
+	
+	/// <summary>
+	/// Play and Volume on the main menu open level selection and the volume panel.
+	/// </summary>
+	public void OnClick(dfControl control, dfMouseEventArgs mouseEvent)
+	{
+		if(control.name == "PlayButton") {
+			MainMenuPanel.IsVisible = false;
+			LevelSelectionPanel.IsVisible = true;
+			GameStatus.CurrentScreen = GameScreen.LevelSelection;
+		}
+		
+		if(control.name == "VolumeButton") {
+			MainMenuPanel.IsVisible = false;
+			VolumePanel.IsVisible = true;
+			GameStatus.CurrentScreen = GameScreen.Volume;
+		}
 	}
 	
 	// Catch the back button press of the Android device
