@@ -8,7 +8,6 @@ using System.Reflection;
 public abstract class dfTweenComponent<T> : dfTweenPlayableBase
 {
 
-	public string Name = "";
 	public Component Target;
 	public string MemberName;
 	public T StartValue;
@@ -22,11 +21,7 @@ public abstract class dfTweenComponent<T> : dfTweenPlayableBase
 
 	#region Overridden properties
 
-	public override string TweenName
-	{
-		get { return Name; }
-		set { Name = value; }
-	}
+	public override string TweenName { get; set; }
 
 	public override bool IsPlaying
 	{
