@@ -116,10 +116,14 @@ public static class Host {
 			GameStatus.CurrentLevelIndex, GameStatus.Difficulty, GameStatus.TotalDeers, GameStatus.RequiredDeers, GameStatus.Killed,
 			GameStatus.UsedBullets, GameStatus.TotalBullets, GameStatus.TimeUsed, GameStatus.TimeAllowed, GameStatus.GameOver, GameStatus.UnlockedLevelIndex));
 		foreach (DeerScript deer in Engine.All<DeerScript>()) {
-			Console.WriteLine("  " + deer.name + " at " + deer.transform.position + ", " + deer.GetComponent<Animation>().clip?.name + (deer.isDead ? ", dead" : ""));
+			StateOfDeer(deer, deer.isDead);
 		}
 		foreach (MainMenuDeerScript deer in Engine.All<MainMenuDeerScript>()) {
-			Console.WriteLine("  " + deer.name + " at " + deer.transform.position + ", " + deer.GetComponent<Animation>().clip?.name + (deer.isDead ? ", dead" : ""));
+			StateOfDeer(deer, deer.isDead);
 		}
+	}
+
+	static void StateOfDeer(Component deer, bool dead) {
+		Console.WriteLine("  " + deer.name + " at " + deer.transform.position + ", " + deer.GetComponent<Animation>().clip?.name + (dead ? ", dead" : ""));
 	}
 }
