@@ -35,7 +35,7 @@ public class GameOverPanel : MonoBehaviour {
 			{
 				totalTime.IsVisible = true;
 				// Truncates to whole minutes: a TimeAllowed of 3.7 shows as 3.
-				totalTime.Text = ((int)((GameStatus.TimeAllowed * 60)/60)).ToString() + " Minute(s)";
+				totalTime.Text = ((int)GameStatus.TimeAllowed).ToString() + " Minute(s)";
 				// Divides by 60 and truncates: 150 shows as 2.
 				timeUsed.Text = ((int)(GameStatus.TimeUsed/60)).ToString() + " Minute(s)";
 			}
