@@ -67,20 +67,20 @@ public class LevelSelectionButtonEvents : MonoBehaviour {
 				dfButton currentButton = ButtonList[i];
 				if(currentButton != null) {
 					string sprite = currentButton.BackgroundSprite;
-					string indexToProcess = null;
+					string levelNumber = null;
 					// The new sprite name repeats the level digits: Button3 becomes Button33,
 					// Button10 becomes Button1010.
 					if(sprite == "Button10") 
 					{
-						indexToProcess = sprite.Substring(sprite.Length-2,2);
+						levelNumber = sprite.Substring(sprite.Length-2,2);
 					} 
 					else 
 					{
-						indexToProcess = sprite.Substring(sprite.Length-1, 1);
+						levelNumber = sprite.Substring(sprite.Length-1, 1);
 					}
-					string unlockedLevelIndexString = sprite + indexToProcess;
-					Debug.Log(unlockedLevelIndexString);
-					currentButton.BackgroundSprite = unlockedLevelIndexString; // Modify background sprite
+					string unlockedSprite = sprite + levelNumber;
+					Debug.Log(unlockedSprite);
+					currentButton.BackgroundSprite = unlockedSprite; // Modify background sprite
 					currentButton.Enable(); // Enable currentButton
 				}
 			}
