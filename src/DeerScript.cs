@@ -118,13 +118,11 @@ public class DeerScript : MonoBehaviour {
 			// Running animals are held at height 3 and others are dropped to 0, which overrides
 			// any vertical motion each frame.
 			if(IsRunning){
-				Vector3 pos = new Vector3(transform.position.x, 3,transform.position.z);
-				gameObject.transform.position = pos;
+				gameObject.transform.position = new Vector3(transform.position.x, 3,transform.position.z);
 			}
 			if(!IsRunning){
 				if(gameObject.transform.position.y > 0){
-					Vector3 po = new Vector3(transform.position.x, 0,transform.position.z);
-					gameObject.transform.position = po;
+					gameObject.transform.position = new Vector3(transform.position.x, 0,transform.position.z);
 				}
 			}
 		}
