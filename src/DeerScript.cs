@@ -97,8 +97,8 @@ public class DeerScript : MonoBehaviour {
 				}	
 				
 				float dist = Vector3.Distance(transform.position, player.transform.position);
-				// On level 3 the animal flees whenever it is not touching something, regardless of
-				// distance.
+				// On level index 3 (the fourth level) the animal flees whenever it is not touching
+				// something, regardless of distance.
 				if(GameStatus.CurrentLevelIndex == 3){
 					if(!collided){
 						scared = true;
@@ -183,7 +183,7 @@ public class DeerScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Clearing collided lets level 3 make the animal flee again.
+	/// Clearing collided lets level index 3 make the animal flee again.
 	/// </summary>
 	void OnCollisionExit(Collision collision){
 		collided = false;	

@@ -37,8 +37,8 @@ public static class GameStatus{
 	public static string GameOver = string.Empty;
 	
 	/// <summary>
-	/// Built once at class initialisation while the counts are still zero, so these texts read 0
-	/// until UpdateBrief runs.
+	/// Each entry's index matches a level index, read by GetCurrentBrief. Built once at class
+	/// initialisation while the counts are still zero, so these texts read 0 until UpdateBrief runs.
 	/// </summary>
 	public static string[] DifficultyList = {
 		"Kill "+ RequiredDeers.ToString()+ " ducks out of "+ TotalDeers.ToString() +" .", "Kill "+ RequiredDeers.ToString()+ " ducks out of "+ TotalDeers.ToString() +" ducks without zoom.", "Kill "+ RequiredDeers.ToString()+ " ducks out of "+ TotalDeers.ToString() +" ducks with zoom.", "Kill "+ RequiredDeers.ToString()+ " ducks out of "+ TotalDeers.ToString() +" ducks"+  " whileflying."
@@ -51,9 +51,6 @@ public static class GameStatus{
 	public static bool GameStarted = true;
 	public static bool GamePaused = false;
 	
-	/// <summary>
-	/// Each entry's index matches a level index, read by GetCurrentBrief.
-	/// </summary>
 	public static DifficultyState Difficulty = DifficultyState.Kill;
 	
 	public static int UnlockedLevelIndex = 0;

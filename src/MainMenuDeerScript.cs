@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Menu version of the animal: same wandering and fleeing but with no level 3 rule and no height
-/// clamp.
+/// Menu version of the animal: same wandering and fleeing but with no level index 3 rule and no
+/// height clamp.
 /// </summary>
 public class MainMenuDeerScript : MonoBehaviour {
 	public bool IsMainMenu = true;

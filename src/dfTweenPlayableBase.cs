@@ -50,8 +50,6 @@ public abstract class dfTweenPlayableBase : MonoBehaviour
 	/// </summary>
 	public void Enable()
 	{
-		// Sets enabled only, which stops Unity calling this component's per-frame methods; it does
-		// not call Stop or Reset.
 		this.enabled = true;
 	}
 
@@ -60,6 +58,8 @@ public abstract class dfTweenPlayableBase : MonoBehaviour
 	/// </summary>
 	public void Disable()
 	{
+		// Sets enabled only, which stops Unity calling this component's per-frame methods; it does
+		// not call Stop or Reset.
 		this.enabled = false;
 	}
 
